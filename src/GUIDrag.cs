@@ -111,6 +111,7 @@ public class GUIDrag : MonoBehaviour
                 {
                     vyslednaStrana = VyslednaStrana.Nahoru;
                     muzuUrcovat = false;
+                    tapnuto = false;
                 }
 
                 if (posun.y < -pixelovyPrahUrceniStrany)

@@ -183,4 +183,14 @@ public class KonfigurujJoysticky : MonoBehaviour
 
     }
 
+    private void NajdiSelectable()
+    {
+        schovaneSelectable.AddRange(FindObjectsOfType<Selectable>());
+    }
+
+    private void NajdiInputModule()
+    {
+        inputModul = FindObjectOfType<StandaloneInputModule>();
+    }
+
 }

@@ -51,6 +51,7 @@ public class KonfigurujJoystickyNastaveni : MonoBehaviour {
 
             
             NalezeniJoysticku();
+            DebugVynutOvladani();
 
         }
     }
@@ -97,6 +98,7 @@ public class KonfigurujJoystickyNastaveni : MonoBehaviour {
         if (debugVynuceni == DebugVynuceni.VynutGamepad)
         {
             klavesoveOvladani = true;
+            dotykoveOvladani = false;
             gamepad = true;
             print("DEBUG: Vynucuji gamepad");
         }
