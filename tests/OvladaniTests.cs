@@ -51,6 +51,10 @@ public class OvladaniTests : Scena
         Assert.Equal(GUIDrag.VyslednaStrana.Nahoru, d.vyslednaStrana);
 
         d.ResetVysledku();
+        Tahni(d, 0, 200);
+        Assert.Equal(GUIDrag.VyslednaStrana.Nahoru, d.vyslednaStrana);
+
+        d.ResetVysledku();
         Tahni(d, 0, -200);
         Assert.Equal(GUIDrag.VyslednaStrana.Dolu, d.vyslednaStrana);
     }
