@@ -28,13 +28,10 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
 
             MonoBehaviour[] scripts = GameObject.scene.SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
-            foreach (MonoBehaviour mb in scripts.Where(Runs))
+            foreach (MonoBehaviour mb in scripts.Where(mb => !mb.started && Runs(mb)))
             {
-                if (!mb.started && Runs(mb))
-                {
-                    mb.started = true;
-                    mb.Call("Start");
-                }
+                mb.started = true;
+                mb.Call("Start");
             }
             foreach (MonoBehaviour mb in scripts.Where(Runs)) mb.Call("Update");
             foreach (MonoBehaviour mb in scripts.Where(mb => !mb.destroyed && mb.gameObject.activeInHierarchy)) mb.RunCoroutines();
