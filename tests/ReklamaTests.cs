@@ -131,6 +131,8 @@ public class ReklamaTests : Scena
         K._androidTV = androidTv;
         Host.Frame();
         Application.LoadLevel("Hra");
+        Assert.False(r.interReklamaDostupna[0]);
+        r.interReklamaDostupna[0] = true;
         r.DebugZobrazInter();
         Assert.False(Advertisement.isShowing);
     }
