@@ -49,6 +49,7 @@ public class KvalitaManager : MonoBehaviour {
 				// najdi "HQ mobile" preset
 				string hledanePresety;
 				hledanePresety = HqAndroidPreset;
+				if (debugVynucenyHq == DebugVynucenyHq.HqObecny) hledanePresety = HqObecnyPreset;
 				for (int i = 0; i < nazvyKvalit.Length; i++) {
 
 					if (nazvyKvalit[i] == hledanePresety) {

@@ -140,7 +140,7 @@ public class OvladaniJoystick : MonoBehaviour {
 						NastavCilovouHodnotu(touch);
 					}
 					
-					if (touch.phase == TouchPhase.Ended && fingerId == touch.fingerId) {
+					if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && fingerId == touch.fingerId) {
 						
 						nastavJoystick = false;
 						vratJoystick = true;

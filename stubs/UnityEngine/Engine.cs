@@ -14,7 +14,7 @@ namespace UnityEngine
         public static int frameCount;
     }
 
-    public enum TouchPhase { Began, Moved, Ended }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
