@@ -88,9 +88,9 @@ public class GUISchovejKdyz : MonoBehaviour {
             }
             else
             { 
-                foreach (GameObject c in zobrazGameObject)
+                foreach (GameObject objekt in zobrazGameObject)
                 {
-                    c.SetActive(true);
+                    objekt.SetActive(true);
                 }
             }
         }
@@ -118,9 +118,9 @@ public class GUISchovejKdyz : MonoBehaviour {
             }
             else
             {
-                foreach (GameObject d in zobrazGameObject)
+                foreach (GameObject objekt in zobrazGameObject)
                 {
-                    d.SetActive(true);
+                    objekt.SetActive(true);
                 }
             }
         }
@@ -154,9 +154,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                 }
                 else
                 {
-                    foreach (GameObject p in zobrazGameObject)
+                    foreach (GameObject objekt in zobrazGameObject)
                     {
-                        p.SetActive(true);
+                        objekt.SetActive(true);
                     }
                 }
             }
@@ -172,9 +172,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                 }
                 else
                 {
-                    foreach (GameObject x in zobrazGameObject)
+                    foreach (GameObject objekt in zobrazGameObject)
                     {
-                        x.SetActive(true);
+                        objekt.SetActive(true);
                     }
                 }
 
@@ -195,9 +195,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                 }
                 else
                 {
-                    foreach (GameObject @as in zobrazGameObject)
+                    foreach (GameObject objekt in zobrazGameObject)
                     {
-                        @as.SetActive(true);
+                        objekt.SetActive(true);
                     }
                 }
 
@@ -216,9 +216,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                 }
                 else
                 {
-                    foreach (GameObject @do in zobrazGameObject)
+                    foreach (GameObject objekt in zobrazGameObject)
                     {
-                        @do.SetActive(true);
+                        objekt.SetActive(true);
                     }
                 }
 
@@ -236,9 +236,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                 }
                 else
                 {
-                    foreach (GameObject @if in zobrazGameObject)
+                    foreach (GameObject objekt in zobrazGameObject)
                     {
-                        @if.SetActive(true);
+                        objekt.SetActive(true);
                     }
                 }
 
@@ -278,9 +278,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                         }
                         else
                         {
-                            foreach (GameObject nl in zobrazGameObject)
+                            foreach (GameObject objekt in zobrazGameObject)
                             {
-                                nl.SetActive(true);
+                                objekt.SetActive(true);
                             }
                         }
                     }
@@ -297,9 +297,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                         }
                         else
                         {
-                            foreach (GameObject no in zobrazGameObject)
+                            foreach (GameObject objekt in zobrazGameObject)
                             {
-                                no.SetActive(true);
+                                objekt.SetActive(true);
                             }
                         }
                     }
@@ -320,9 +320,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                         }
                         else
                         {
-                            foreach (GameObject nr in zobrazGameObject)
+                            foreach (GameObject objekt in zobrazGameObject)
                             {
-                                nr.SetActive(true);
+                                objekt.SetActive(true);
                             }
                         }
                     }
@@ -337,9 +337,9 @@ public class GUISchovejKdyz : MonoBehaviour {
                         }
                         else
                         {
-                            foreach (GameObject nu in zobrazGameObject)
+                            foreach (GameObject objekt in zobrazGameObject)
                             {
-                                nu.SetActive(true);
+                                objekt.SetActive(true);
                             }
                         }
                     }
