@@ -70,9 +70,9 @@ public class ReklamaManager : MonoBehaviour {
         jakaInterReklama = -1;
         jakaRewardReklama = -1;
 
-        foreach (var nazevBezReklaManee in nazvyScenBezReklamy)
+        foreach (var nazevScenyBezReklamy in nazvyScenBezReklamy)
         {
-            if (Application.loadedLevelName == nazevBezReklaManee)
+            if (Application.loadedLevelName == nazevScenyBezReklamy)
             {
                 // je to scena bez reklamy, nehledejme dal
                 return;
