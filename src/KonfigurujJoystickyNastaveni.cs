@@ -71,7 +71,7 @@ public class KonfigurujJoystickyNastaveni : MonoBehaviour {
             else if (joystick.Length > 0)
             {
                 gamepad = true;
-                print("Obecny joystick nalezen: "+joystick.ToString());
+                print("Obecny joystick nalezen: "+joystick);
             }
 
         }

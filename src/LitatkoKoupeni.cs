@@ -30,7 +30,7 @@ public class LitatkoKoupeni : MonoBehaviour {
 		}
 		
 		// The GameObject name is the saved key, so renaming the object loses ownership.
-		klicLitatka = gameObject.name.ToString();
+		klicLitatka = gameObject.name;
 		// pokud mam PlayerPrefs ulozeno
 		
 		if (EncryptedPlayerPrefs.GetInt(klicLitatka) == 1) {
@@ -40,7 +40,7 @@ public class LitatkoKoupeni : MonoBehaviour {
 		if (ziskano == false) {
 			tr = transform;
 			
-			instacovanyZamek = (RectTransform)Instantiate(ingameui.zamekIkonka);
+			instacovanyZamek = Instantiate(ingameui.zamekIkonka);
 		    instacovanyZamek.SetParent(ingameui.parentZamku);
 		    instacovanyZamek.localScale = Vector3.one;
 			

@@ -26,7 +26,7 @@ public class PanelManager : MonoBehaviour {
 		
 		// Exactly the named panel stays active; an unknown name hides all.
 		foreach (GameObject panel in panely) {
-			if (panel.name.ToString() == jakyPanel) {
+			if (panel.name == jakyPanel) {
 				panel.SetActive(true);
 			} else {
 				panel.SetActive(false);
