@@ -30,15 +30,13 @@ public class GUIJoystickHighlight : MonoBehaviour {
     {
         if(highlightSoucasnemuObjektu)
         {
-            GameObject souc = this.gameObject;
-
             if (cekani > 0)
             {
-                ZmenHighlightCekej(souc);
+                ZmenHighlightCekej(gameObject);
             }
             else
             {
-                ZmenHighlightOkamzite(souc);
+                ZmenHighlightOkamzite(gameObject);
             }
         }
     }

@@ -20,10 +20,7 @@ public class GUIOtevriWeb : MonoBehaviour {
     {
         if (schovejPoOtevreni)
         {
-
-            string webSouc = webAndroid;
-
-            if (PlayerPrefs.GetInt(webSouc) == 1)
+            if (PlayerPrefs.GetInt(webAndroid) == 1)
             {
                 gameObject.SetActive(false);
             }
