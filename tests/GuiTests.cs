@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using K = KonfigurujJoystickyNastaveni;
 
-// Jobs 8 to 14: conditions that hide, Android TV layout, UI animation, show once, panels, buttons, web.
+// Conditions that hide, Android TV layout, UI animation, show once, panels, buttons, web.
 public class GuiTests : Scena
 {
     private static GUISchovejKdyz Schovej(Action<GUISchovejKdyz> podminka, params GameObject[] zobraz) =>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using K = KonfigurujJoystickyNastaveni;
 
-// Jobs 1 to 3: the craft, its crash and the on-screen joystick.
+// The craft, its crash and the on-screen joystick.
 public class LetTests : Scena
 {
     private OvladaniJoystick joystick;

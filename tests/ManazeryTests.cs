@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using K = KonfigurujJoystickyNastaveni;
 
-// Jobs 15 to 19: graphics quality, best score, craft locks, the cleanup zone, random sound.
+// Graphics quality, best score, craft locks, the cleanup zone, random sound.
 public class ManazeryTests : Scena
 {
     private Toggle toggle;

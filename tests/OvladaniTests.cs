@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using K = KonfigurujJoystickyNastaveni;
 
-// Jobs 4 to 7: swipes, finding the controller, switching the touch and key UI, gamepad focus.
+// Swipes, finding the controller, switching the touch and key UI, gamepad focus.
 public class OvladaniTests : Scena
 {
     private static GUIDrag Drag(bool vertikalni)

@@ -7,7 +7,7 @@ using Xunit;
 using K = KonfigurujJoystickyNastaveni;
 using R = ReklamaManager.InterReklama;
 
-// Jobs 20 to 23: interstitials down the list of networks, reward videos, whether an ad is on screen, analytics.
+// Interstitials down the list of networks, reward videos, whether an ad is on screen, analytics.
 public class ReklamaTests : Scena
 {
     private int odmeny, nedostupne;
