@@ -47,8 +47,7 @@ public class KvalitaManager : MonoBehaviour {
 					efekt.enabled = true;
 				}
 				// najdi "HQ mobile" preset
-				string hledanePresety;
-				hledanePresety = HqAndroidPreset;
+				string hledanePresety = HqAndroidPreset;
 				if (debugVynucenyHq == DebugVynucenyHq.HqObecny) hledanePresety = HqObecnyPreset;
 				for (int i = 0; i < nazvyKvalit.Length; i++) {
 
